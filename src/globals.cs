@@ -1,0 +1,181 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class gui_game_over_level : MonoBehaviour 
+{
+  public GUISkin mySkin;
+  public Texture gui_game_over_texture;
+
+  private bool m_load_main_menu = false;
+  private bool m_retry          = false;
+  private GUIMy m_gui_my;
+
+  public virtual void Awake()
+  {	
+    m_gui_my = gameObject.AddComponent(typeof(GUIMy)) as GUIMy;
+
+    // start music (if menu not visited)
+    float vol = 1.0f;
+    // Full volume (1.0) is used when no setting has been saved.
+    if (PlayerPrefs.HasKey("music_volume"))
+      vol = PlayerPrefs.GetFloat("music_volume");
+
+    GameObject music = GameObject.Find("Music");
+    AudioSource audio = !music ? null : music.audio;
+    if (audio != null)
+    {
+      // Changes to the listener volume leave the music alone, so only the saved setting controls
+      // it.
+      audio.ignoreListenerVolume = true;
+      audio.volume = vol;
+      // With min and max distance both this large, 3D distance falloff never lowers the music
+      // volume.
+      audio.minDistance = 20000;
+      audio.maxDistance = 20000;
+    }
+
+    if (globals.s_chinese_version)
+    {
+      // gui_game_over_texture must be assigned in the inspector, because its name is read here.
+      Texture tex = Resources.Load("_Gui/" + gui_game_over_texture.name, typeof(Texture2D)) as Texture;
+      if (tex) gui_game_over_texture = tex;
+    }
+  }
+  
+  public virtual void OnGUI()
+  {
+    GUI.skin = mySkin;
+
+    // background
+    if (gui_game_over_texture)
+      GUI.DrawTexture(PlatformUtils.GuiRectFull(), gui_game_over_texture, PlatformUtils.IsLandscape() ? ScaleMode.ScaleToFit : ScaleMode.StretchToFill, false, PlatformUtils.IsLandscape() ? 0.75f : 0);
+    
+    if (m_load_main_menu)
+    {
+      Rect rc = PlatformUtils.GuiRect(100, 400, 120, 50);
+      if (globals.s_chinese_version) rc.x -= 16;
+      globals.ShadowTextSmall(rc, "Loading...", new Color(2, 2, 2, 1));
+      // Time.timeScale carries over between scenes, so it is reset here or the next scene would
+      // stay paused or slowed.
+      Time.timeScale = 1.0f;
+      if (globals.s_chinese_version)
+      {
+        // Clearing the reference first lets UnloadUnusedAssets free the texture.
+        gui_game_over_texture = null; // so no texture ref doesn't hold it in memory anymore
+        Resources.UnloadUnusedAssets();
+      }
+      Application.LoadLevel(1); // go to main menu...
+    }
+    else if (m_retry)
+    {
+      Time.timeScale = 1.0f;
+      if (globals.s_chinese_version)
+      {
+        gui_game_over_texture = null;
+        Resources.UnloadUnusedAssets();
+      }
+      globals.LoadCheckpointAndLevel();
+    }
+    else
+    {
+      // Button calls must stay between BeginKeys and EndKeys.
+      m_gui_my.BeginKeys();
+
+      if (m_gui_my.Button(PlatformUtils.GuiRect(50, 350, 220, 50), "Retry"))
+        m_retry = true;
+      if (m_gui_my.Button(PlatformUtils.GuiRect(50, 420, 220, 50), "Exit to menu", !globals.s_chinese_version ? "button" : "button_chinese"))
+        m_load_main_menu = true;
+
+      m_gui_my.EndKeys();
+    }
+  }
+
+  public virtual void Main() {}
+}
+
+[System.Serializable]
+public class gui_loading_screen : MonoBehaviour 
+{
+  public GUISkin mySkin;
+  public Texture loading_texture;
+  public bool    show_loading_text = true;
+  public bool    full_screen = true;
+
+  private int frame_cnt;
+  
+  public virtual void Awake()
+  {	
+    frame_cnt = 0;
+    if (globals.s_chinese_version)
+    {
+      Texture tex = Resources.Load("_Gui/" + loading_texture.name, typeof(Texture2D)) as Texture;
+      if (tex) loading_texture = tex;
+    }
+  }
+  
+  public virtual void OnGUI()
+  {
+    if (mySkin) GUI.skin = mySkin;
+
+    if (loading_texture)
+    {
+      if (full_screen)
+        GUI.DrawTexture(PlatformUtils.GuiRectFull(), loading_texture, PlatformUtils.IsLandscape() ? ScaleMode.ScaleToFit : ScaleMode.StretchToFill, false, PlatformUtils.IsLandscape() ? 0.75f : 0);
+      else
+        GUI.DrawTexture(PlatformUtils.GuiRect(0, 0, 320, 480), loading_texture, ScaleMode.ScaleToFit, false);
+    }
+    if (show_loading_text)
+    {
+      Rect rc = PlatformUtils.GuiRect(100, 50, 120, 50);
+      if (globals.s_chinese_version) rc.x -= 16;
+      globals.ShadowTextSmall(rc, "Loading...", new Color(2, 2, 2, 1));
+    }
+    // The next level loads on the sixth OnGUI call, after the artwork has had a chance to draw.
+    // OnGUI can run several times per frame, so this counts calls, not frames.
+    if (frame_cnt == 5)
+    {
+      if (globals.s_chinese_version)
+      {
+        loading_texture = null;
+        Resources.UnloadUnusedAssets();
+      }
+      // Relies on the build order, where the scene after this one is the level to load.
+      Application.LoadLevel(Application.loadedLevel + 1);
+    }
+    ++frame_cnt;
+  }
+
+  public virtual void Main() {}
+}
+
+
+[System.Serializable]
+public class PlayerScoreData
+{
+  public string player_name;
+  public int    score;
+}
+
+[System.Serializable]
+public class ScoreComparer : System.Collections.IComparer 
+{
+  public virtual int Compare(object trA, object trB) 
+  {               
+    int cmp = (trA as PlayerScoreData).score - (trB as PlayerScoreData).score;
+    // Sorts in descending order of score, so higher scores come first; equal scores compare as 0.
+    return (cmp >= 0) ? (cmp > 0) ? -1 : 0 : 1;
+  }
+}
+
+[System.Serializable]
+public class MissionData
+{
+  public string   mission_name;
+  public Texture mission_texture;
+  public Texture mission_icon;  // small icon
+  public string   object_name;
+  public int      level_ix;
+  public int[]  score = new int[2];
+  public int[]  kill_percentage = new int[2];
+}
