@@ -542,3 +542,10 @@ public class ShopData
 	
 	public float    unlock_progress;
 }
+
+public enum eSettingsMenuType
+{
+	SMT_MAIN,
+	SMT_CALIBRATION,
+	SMT_BUTTON_LAYOUT
+}

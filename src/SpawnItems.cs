@@ -12,7 +12,7 @@ public class FollowCamera : MonoBehaviour {
 	public float follow_camera_end_dist = 200f;
 	public float follow_camera_stay_time = 10f;
 	public float follow_lerp_time = 4f;
-	public override void Main() {		
+	public virtual void Main() {		
 	}
 }
 

@@ -174,11 +174,11 @@ public class gui_pause_menu : MonoBehaviour
 				else
 				{
 					m_fade_in_start_time = Time.realtimeSinceStartup;
-					// The pause only takes effect when the fade-in reaches 2, after the
-					// intermediate increment and before the second one.
+					// The pause takes effect when the fade-in ends: after the first increment
+					// the state is 1, on its way to 2 (paused).
 					m_state++;
 					
-					if ( m_state == 2 )
+					if ( m_state == 1 )
 					{
 						player_controller.WorldPause ( true );
 						player_controller.PlayMusicAndSounds ( false );
@@ -321,4 +321,11 @@ public class gui_pause_menu : MonoBehaviour
             pause_sound.Play();
         }
 	}
+}
+
+public enum ePauseMenuType
+{
+	PAUSE_MENU_MAIN,
+	PAUSE_MENU_CONFIRM_EXIT,
+	PAUSE_MENU_SETTINGS
 }
