@@ -79,6 +79,8 @@ public class player_controller : MonoBehaviour
 		s_start_player_cam_offset_y = m_rel_pos.y;
 		s_player_pos = transform.position;
 
+		// Every special weapon starts the level off.
+		PlayerSpecialWeapon.s_special_weapons_flags = 0;
 		for (int i = 0; i < special_weapons.Length; ++i)
 			special_weapons[i].InitWeapon();
 		RecalcAllSpecialWeaponTextures((eButtonLayout)gui_settings.s_buttons_layout);

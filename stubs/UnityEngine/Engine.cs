@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static int s_frame;
 
 		/// <summary>
-		/// An empty world at time 0, with fresh PlayerPrefs and no input.
+		/// An empty world at time 0 on a 320x480 screen, with fresh PlayerPrefs and no input.
 		/// </summary>
 		public static void Reset()
 		{
@@ -30,6 +30,9 @@ namespace UnityEngine
 			Input.s_keys_down.Clear();
 			Application.s_level_to_load = -1;
 			Application.loadedLevel = 0;
+			Application.platform = RuntimePlatform.WindowsPlayer;
+			Screen.width = 320;
+			Screen.height = 480;
 		}
 
 		/// <summary>

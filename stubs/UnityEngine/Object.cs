@@ -49,12 +49,10 @@ namespace UnityEngine
 			if ( !_obj )
 				return;
 			_obj.m_destroyed = true;
-			GameObject go = _obj as GameObject;
-			Component comp = _obj as Component;
-			if ( go != null )
-				go.OnDestroyed();
-			else if ( comp != null )
-				comp.gameObject.m_components.Remove( comp );
+			if ( _obj is GameObject )
+				( (GameObject)_obj ).OnDestroyed();
+			else if ( _obj is Component )
+				( (Component)_obj ).m_game_object.m_components.Remove( (Component)_obj );
 		}
 
 		/// <summary>
