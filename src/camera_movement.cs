@@ -191,8 +191,8 @@ public class camera_movement : MonoBehaviour
         // over about one second.
         while (fog_timer != 0.0f)
 		{
-			RenderSettings.fogDensity = Mathf.Lerp(_dest_fog, fog_start, fog_timer);
 			fog_timer = Mathf.Max(0.0f, fog_timer - Time.deltaTime);
+			RenderSettings.fogDensity = Mathf.Lerp(_dest_fog, fog_start, fog_timer);
 			yield return null;
 		}
 	}

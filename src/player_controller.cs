@@ -86,10 +86,6 @@ public class player_controller : MonoBehaviour
 		RecalcAllSpecialWeaponTextures((eButtonLayout)gui_settings.s_buttons_layout);
 		UpdatePlaneModel();
 
-		// The world waits while the plane is chosen; gui_pause_menu resumes it.
-		if (gui_main_menu.s_initialized || globals.s_debug_show_plane_select_always)
-			WorldPause(true);
-
 		if (globals.s_checkpoint_restart)
 		{
 			globals.s_checkpoint_restart = false;

@@ -39,11 +39,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// _t wrapped into [0, _length).
+		/// _t wrapped into [0, _length] (float rounding can give _length itself).
 		/// </summary>
 		public static float Repeat( float _t, float _length )
 		{
-			return _t - Floor( _t / _length ) * _length;
+			return Clamp( _t - Floor( _t / _length ) * _length, 0, _length );
 		}
 	}
 }
