@@ -28,6 +28,7 @@ namespace UnityEngine
 			Time.time = Time.deltaTime = Time.realtimeSinceStartup = 0;
 			Input.s_mouse_held = Input.s_mouse_down = Input.s_mouse_up = false;
 			Input.s_keys_down.Clear();
+			Input.mousePosition = Input.acceleration = Vector3.zero;
 			Application.s_level_to_load = -1;
 			Application.loadedLevel = 0;
 			Application.platform = RuntimePlatform.WindowsPlayer;

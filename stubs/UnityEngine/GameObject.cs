@@ -127,11 +127,6 @@ namespace UnityEngine
 				Debug.LogError( "SendMessage " + _method + " has no receiver on " + name );
 		}
 
-		public void SendMessage( string _method, SendMessageOptions _options )
-		{
-			SendMessage( _method, null, _options );
-		}
-
 		/// <summary>
 		/// The first active object of that name, or null.
 		/// </summary>

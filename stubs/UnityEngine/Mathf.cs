@@ -18,7 +18,6 @@ namespace UnityEngine
 		public static float Max( float _a, float _b ) { return Math.Max( _a, _b ); }
 		public static int Max( int _a, int _b ) { return Math.Max( _a, _b ); }
 		public static float Clamp( float _f, float _min, float _max ) { return _f < _min ? _min : ( _f > _max ? _max : _f ); }
-		public static int Clamp( int _i, int _min, int _max ) { return _i < _min ? _min : ( _i > _max ? _max : _i ); }
 		public static float Clamp01( float _f ) { return Clamp( _f, 0, 1 ); }
 
 		/// <summary>

@@ -45,7 +45,7 @@ namespace UnityEngine
 			return StartCoroutine( _routine );
 		}
 
-		public void StopAllCoroutines()
+		internal void StopAllCoroutines()
 		{
 			m_coroutines.Clear();
 		}

@@ -46,11 +46,6 @@ namespace UnityEngine
 		public static Vector3 operator *( Vector3 _a, float _f ) { return new Vector3( _a.x * _f, _a.y * _f, _a.z * _f ); }
 		public static Vector3 operator *( float _f, Vector3 _a ) { return _a * _f; }
 		public static Vector3 operator /( Vector3 _a, float _f ) { return new Vector3( _a.x / _f, _a.y / _f, _a.z / _f ); }
-
-		public override string ToString()
-		{
-			return "(" + x.ToString( "0.0" ) + ", " + y.ToString( "0.0" ) + ", " + z.ToString( "0.0" ) + ")";
-		}
 	}
 
 	public struct Vector2
