@@ -28,7 +28,8 @@ public class mesh_waves : MonoBehaviour
 		for (int i = 0 ; i < vertices.Length ; i++)
 		{
 			// Phase is wrapped into [0, 2π] radians and then floored to a whole degree, 360 wrapping
-			// to 0, as the table index. Each vertex is offset by 2 radians, so neighbours move out of step.
+			// to 0, as the table index. Each vertex is offset by 2 radians, so neighbours move out
+			// of step.
 			vertices[i].y = sin_table[(int)Mathf.Floor(Mathf.Rad2Deg * Mathf.Repeat(waves_speedor * Time.time + i * 2.0f, 360.0f * Mathf.Deg2Rad)) % 360] * waves_heightor;
 		}
 
