@@ -32,6 +32,7 @@ public class Program
 
 		Run( 30 );
 		Tap( "plane 2", PlatformUtils.GuiRect( 160, 20, 160, 160 ) );
+		Console.WriteLine( "  (camera at z " + camera_movement.s_camera_transform.position.z.ToString( "0.0" ) + ")" );
 		Tap( "below the planes (start)", PlatformUtils.GuiRect( 0, 186, 320, 294 ) );
 		Run( 30 );
 		Run( 150, "fly 3 s" );

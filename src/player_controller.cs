@@ -86,6 +86,10 @@ public class player_controller : MonoBehaviour
 		RecalcAllSpecialWeaponTextures((eButtonLayout)gui_settings.s_buttons_layout);
 		UpdatePlaneModel();
 
+		// The world waits under the plane choice; the time scale stays 1, as the choice slides on it.
+		if (gui_main_menu.s_initialized || globals.s_debug_show_plane_select_always)
+			s_paused = true;
+
 		if (globals.s_checkpoint_restart)
 		{
 			globals.s_checkpoint_restart = false;
@@ -113,7 +117,7 @@ public class player_controller : MonoBehaviour
 
 	public void OnGUI()
 	{
-		for (int i = 0; i < special_weapons.Length; ++i)
+		for (int i = 0; i < special_weapons.Length && !s_paused; ++i)
 		{
 			if (special_weapons[i].upgrade > 0 && GUI.Button(m_button_rects[i], m_button_textures[i], "button_small"))
 				special_weapons[i].ActivateWeapon();

@@ -52,7 +52,8 @@ public class PauseMenuTests : Scene
 	public void PlaneChoiceAtStartPicksPlaneAndStartsLevel()
 	{
 		gui_main_menu.s_initialized = true;
-		player_controller player = Level();
+		player_controller player = Level(Weapon<PlayerSpecialWeaponSphere>("sphere", 2, w => w.special_weapon_gos = new GameObject[0]));
+		camera_movement.s_instance.trigger_list = new[] { At<Probe>(5) };
 		AudioSource music = GameObject.Find("Music").audio;
 		Engine.Frame();
 		Assert.True(Drawn("sel0") && Drawn("sel2") && !music.isPlaying);
@@ -62,10 +63,16 @@ public class PauseMenuTests : Scene
 		Engine.PressKey(KeyCode.LeftArrow);
 		Engine.Frames(20);
 		Assert.Equal(0, player_controller.s_plane_model_ix);
-		Engine.Tap(160, 300); // below the planes
+		Engine.Tap(30, 30); // the sphere's button, over the left plane
+		Assert.Equal(0, PlayerSpecialWeapon.s_special_weapons_flags);
+		Assert.True(Paused && Drawn("Select plane") && !Drawn("sphere_off"));
+		Assert.Equal(0, camera_movement.s_camera_transform.position.z);
+		Assert.Empty(Probe.s_log);
+		Engine.PressKey(KeyCode.Escape);
 		Engine.Frames(30);
-		Assert.False(Drawn("Select plane"));
+		Assert.False(Drawn("Select plane") || Paused);
 		Assert.True(player.plane_models_list[0].model.active && music.isPlaying);
+		Assert.True(camera_movement.s_camera_transform.position.z > 0);
 	}
 
 	[Fact]

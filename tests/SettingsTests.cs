@@ -88,7 +88,10 @@ public class SettingsTests : Scene
 		Engine.Tap(160, 275); // Buttons Layout
 		Engine.Tap(64, 384); // three fingers, right
 		Assert.Equal(gui_settings.BUTTON_LAYOUT_3_FINGERS_RIGHT, PlayerPrefs.GetInt("buttons_layout"));
-		Engine.Frame();
+		Engine.Tap(160, 450); // Back
+		Engine.Tap(160, 450); // Back
+		Engine.Tap(160, 155); // Resume
+		Engine.Frames(30);
 		Assert.Contains("button (265, 150, 50, 50) sphere_off", GUI.s_drawn);
 	}
 
