@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Toggled weapon: each activation flips its bit in the shared flags and starts or stops every
@@ -18,8 +16,8 @@ public class PlayerSpecialWeaponFlamethrower : PlayerSpecialWeapon
         // Emitters start inactive and empty, so no flame shows before the first activation.
         for ( int i = 0; i < flame_particle_emitters.Length; i++ )
         {
-            (flame_particle_emitters[i]).gameObject.active = false;
-            (flame_particle_emitters[i]).ClearParticles();
+            flame_particle_emitters[i].gameObject.active = false;
+            flame_particle_emitters[i].ClearParticles();
         }
     }
     /// <summary>
@@ -28,37 +26,27 @@ public class PlayerSpecialWeaponFlamethrower : PlayerSpecialWeapon
     /// </summary>
     public override void SidePlanesDestroyed()
     {
-        int begin = 1;
-        int end = flame_particle_emitters.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 1; i < flame_particle_emitters.Length; i++ )
         {
-            (flame_particle_emitters[i]).emit = false;
+            flame_particle_emitters[i].emit = false;
         }
     }
     public override void SidePlanesActivated()
     {
-        int begin = 1;
-        int end = flame_particle_emitters.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 1; i < flame_particle_emitters.Length; i++ )
         {
             // An emitter may still be inactive from InitWeapon if the weapon was never switched on
             // while side planes were present.
-            if ( !(flame_particle_emitters[i]).gameObject.active )
+            if ( !flame_particle_emitters[i].gameObject.active )
             {
-                (flame_particle_emitters[i]).gameObject.active = true;
+                flame_particle_emitters[i].gameObject.active = true;
             }
             
-            (flame_particle_emitters[i]).emit = true;
+            flame_particle_emitters[i].emit = true;
         }
     }
     public override void ActivateWeapon()
     {
-        int enable_begin;
-        int enable_end;
-        int disable_begin;
-        int disable_end;
         // With no emitters there is nothing to show, so the flag is left untouched and the icons
         // stay as they were.
         if ( flame_particle_emitters.Length == 0 )
@@ -70,28 +58,23 @@ public class PlayerSpecialWeaponFlamethrower : PlayerSpecialWeapon
         PlatformUtils.ClearDoubleTapTimer();
         // Flip this weapon's bit: set it if clear, clear it if set. The icons and upgrade state
         // are refreshed after the flip so they see the new state.
-        s_special_weapons_flags = (!((s_special_weapons_flags & m_weapon_flag) == 0))
-                    ? s_special_weapons_flags & ~m_weapon_flag
-                    : s_special_weapons_flags | m_weapon_flag;
+        s_special_weapons_flags ^= m_weapon_flag;
         player_controller.s_instance.UpdateSpecialWeaponTextures();
         player_controller.s_instance.OnWeaponUpgrade();
         if ( (s_special_weapons_flags & m_weapon_flag) != 0 )
         {
-            enable_begin = 0;
-            enable_end = flame_particle_emitters.Length;
-            
-            for ( int i = enable_begin; i < enable_end; i++ )
+            for ( int i = 0; i < flame_particle_emitters.Length; i++ )
             {
                 // Side-plane emitters are switched on only while side planes exist
                 // (weapon_upgrade_side_planes is not -1).
                 if ( i == 0 || player_controller.s_instance.weapon_upgrade_side_planes != -1 )
                 {
-                    if ( !(flame_particle_emitters[i]).gameObject.active )
+                    if ( !flame_particle_emitters[i].gameObject.active )
                     {
-                        (flame_particle_emitters[i]).gameObject.active = true;
+                        flame_particle_emitters[i].gameObject.active = true;
                     }
                     
-                    (flame_particle_emitters[i]).emit = true;
+                    flame_particle_emitters[i].emit = true;
                 }
             }
         }
@@ -99,12 +82,9 @@ public class PlayerSpecialWeaponFlamethrower : PlayerSpecialWeapon
         {
             // Turning off stops emission on every emitter, side planes included, whether or not
             // they were ever enabled.
-            disable_begin = 0;
-            disable_end = flame_particle_emitters.Length;
-            
-            for ( int i = disable_begin; i < disable_end; i++ )
+            for ( int i = 0; i < flame_particle_emitters.Length; i++ )
             {
-                (flame_particle_emitters[i]).emit = false;
+                flame_particle_emitters[i].emit = false;
             }
         }
     }

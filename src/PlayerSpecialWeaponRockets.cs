@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 /// <summary>
 /// One-shot weapon: each activation uses up one upgrade charge and fires a single volley.
@@ -12,7 +11,7 @@ public class PlayerSpecialWeaponRockets : PlayerSpecialWeapon
 
     public override void ActivateWeapon()
     {
-        if ( !((UnityEngine.Object) special_weapon_rockets) )
+        if ( !special_weapon_rockets )
         {
             return;
         }
@@ -20,7 +19,7 @@ public class PlayerSpecialWeaponRockets : PlayerSpecialWeapon
         PlatformUtils.LockFingerId();
         PlatformUtils.ClearDoubleTapTimer();
         // Clamped so the charge count never goes below 0, even if this is called with none left.
-        upgrade = Mathf.Max(0, (upgrade - 1));
+        upgrade = Mathf.Max(0, upgrade - 1);
         // The flag is set only for the duration of the volley and cleared again before the icons
         // refresh.
         s_special_weapons_flags |= m_weapon_flag;

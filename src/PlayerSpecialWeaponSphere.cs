@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Toggled shield sphere. Index 0 is the player's plane; indices from 1 are shown on side planes.
@@ -13,12 +11,9 @@ public class PlayerSpecialWeaponSphere : PlayerSpecialWeapon
 
     public override void InitWeapon()
     {
-        int begin = 0;
-        int end = special_weapon_gos.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 0; i < special_weapon_gos.Length; i++ )
         {
-            (special_weapon_gos[i]).SetActiveRecursively(false);
+            special_weapon_gos[i].SetActiveRecursively(false);
         }
     }
     /// <summary>
@@ -27,43 +22,32 @@ public class PlayerSpecialWeaponSphere : PlayerSpecialWeapon
     /// </summary>
     public override void SidePlanesDestroyed()
     {
-        int begin = 1;
-        int end = special_weapon_gos.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 1; i < special_weapon_gos.Length; i++ )
         {
-            (special_weapon_gos[i]).SetActiveRecursively(false);
+            special_weapon_gos[i].SetActiveRecursively(false);
         }
     }
     public override void SidePlanesActivated()
     {
-        int begin = 1;
-        int end = special_weapon_gos.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 1; i < special_weapon_gos.Length; i++ )
         {
-            (special_weapon_gos[i]).SetActiveRecursively(true);
+            special_weapon_gos[i].SetActiveRecursively(true);
         }
     }
     public override void ActivateWeapon()
     {
         // Flip this weapon's bit, then refresh the icons and upgrade state before applying it to
         // the objects.
-        s_special_weapons_flags = (!((s_special_weapons_flags & m_weapon_flag) == 0))
-                    ? s_special_weapons_flags & ~m_weapon_flag
-                    : s_special_weapons_flags | m_weapon_flag;
+        s_special_weapons_flags ^= m_weapon_flag;
         player_controller.s_instance.UpdateSpecialWeaponTextures();
         player_controller.s_instance.OnWeaponUpgrade();
-        int begin = 0;
-        int end = special_weapon_gos.Length;
-        
-        for ( int i = begin; i < end; i++ )
+        for ( int i = 0; i < special_weapon_gos.Length; i++ )
         {
             // Without side planes, only index 0 follows the flag and the side-plane objects keep
             // their current state.
             if ( i == 0 || player_controller.s_instance.weapon_upgrade_side_planes != -1 )
             {
-                (special_weapon_gos[i]).SetActiveRecursively(!((s_special_weapons_flags & m_weapon_flag) == 0));
+                special_weapon_gos[i].SetActiveRecursively((s_special_weapons_flags & m_weapon_flag) != 0);
             }
         }
     }

@@ -1,5 +1,4 @@
-// Stand-in for the UnityScript runtime's Array (a list that converts to a typed array), and the
-// Boo runtime's namespace, which src/ names but does not use.
+// Stand-in for the UnityScript runtime's Array (a list that converts to a typed array).
 using System;
 using System.Collections;
 
@@ -17,12 +16,5 @@ namespace UnityScript.Lang
 			CopyTo( result );
 			return result;
 		}
-	}
-}
-
-namespace Boo.Lang
-{
-	internal class Runtime
-	{
 	}
 }
