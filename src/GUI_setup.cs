@@ -420,8 +420,8 @@ public class gui_settings : MonoBehaviour
 		{
 			m_music.volume = _volume * m_original_music_volume;
 			// Equal min and max distance of 20000 keeps 3D falloff from lowering the music level.
-			m_music.minDistance = (float)20000;
-			m_music.maxDistance = (float)20000;
+			m_music.minDistance = 20000.0f;
+			m_music.maxDistance = 20000.0f;
 		}
 	}
 	

@@ -80,9 +80,6 @@ public class camera_movement : MonoBehaviour
 		
 		m_trigger_ix = 0;
 		
-		if (rain_particel) {
-		}
-		
 		m_spline_contr_ex = (SplineControllerEx)(GetComponent(typeof(SplineControllerEx)));
         // In the Windows editor, triggers can be rebuilt from the scene at load time when the
         // debug flag is on.
@@ -138,7 +135,7 @@ public class camera_movement : MonoBehaviour
             while ((m_trigger_ix < trigger_list.Length) && 
                    (trigger_list[m_trigger_ix].position.z < s_camera_pos.z + (!PlatformUtils.IsLandscape() ? 1.0f : 39.0f)))
             {                
-                ((trigger_list[m_trigger_ix].gameObject)).SendMessage("OnTriggerEnterMy");
+                trigger_list[m_trigger_ix].gameObject.SendMessage("OnTriggerEnterMy");
 	            ++m_trigger_ix;
             }
 		}
@@ -364,8 +361,7 @@ public class camera_movement : MonoBehaviour
         // trigger_list ends up sorted by TriggerComparer, which the forward-only scans in
         // UpdateInternal and SeekTriggers rely on.
         cmov.trigger_list = (Transform[])(new UnityScript.Lang.Array(lst)).ToBuiltin(typeof(Transform));
-        lst = null;
-        return (cmov.trigger_list.Length);
+        return cmov.trigger_list.Length;
     }
     
 	public virtual void CalcEnemiesCount()
@@ -394,20 +390,20 @@ public class camera_movement : MonoBehaviour
 		if (!m_triggers_enabled)
 			return;
 			
-		bool low_chance = false;
+		bool camera_jumped = false;
 		
 		// If the camera jumped more than 5 units forward since s_camera_pos was stored, or moved
 		// back more than 0.5, the trigger index is resynced without firing anything. A backward
 		// move restarts the scan from the first trigger.
 		if ( (s_camera_transform.position.z - s_camera_pos.z) > 5.0f )
-			low_chance = true;
+			camera_jumped = true;
 		else if ( (s_camera_pos.z - s_camera_transform.position.z) > 0.5f )
 		{
-			low_chance = true;
+			camera_jumped = true;
 			m_trigger_ix = 0;
 		}
 
-		if (low_chance)
+		if (camera_jumped)
 		while ( (m_trigger_ix < trigger_list.Length) 
 			&& ( trigger_list[m_trigger_ix].position.z < s_camera_transform.position.z + (!PlatformUtils.IsLandscape() ? 1.0f : 39.0f) ) )
 		{			

@@ -62,7 +62,7 @@ public class gui_game_over_level : MonoBehaviour
       if (globals.s_chinese_version)
       {
         // Clearing the reference first lets UnloadUnusedAssets free the texture.
-        gui_game_over_texture = null; // so no texture ref doesn't hold it in memory anymore
+        gui_game_over_texture = null;
         Resources.UnloadUnusedAssets();
       }
       Application.LoadLevel(1); // go to main menu...
@@ -240,7 +240,7 @@ public class globals
 			_text = TextsLibrary.LocalizeText(_text);
 
 		// A copy, so the skin's own style keeps its alignment.
-		GUIStyle style = new GUIStyle((GUIStyle)_style_name);
+		GUIStyle style = new GUIStyle(_style_name);
 		style.alignment = (_align == eTextAlign.TA_LEFT) ? TextAnchor.UpperLeft : (_align == eTextAlign.TA_RIGHT) ? TextAnchor.UpperRight : TextAnchor.UpperCenter;
 
 		// The current GUI alpha (a menu fading in) applies to both layers.

@@ -78,14 +78,14 @@ public class gui_plane_selection : MonoBehaviour
 		m_moving = true;
 		m_wait_mouse_up = true;
 		
-		float m_start_local_pos_x = planes_root_trans.localPosition.x;
+		float start_local_pos_x = planes_root_trans.localPosition.x;
 		float move_timer = 0.5f;
 		while ( move_timer > 0.0f )
 		{
 			Vector3 pos = planes_root_trans.localPosition;
 			// The third argument goes from 1 down to 0, so the position eases from the old x
 			// toward the target.
-			pos.x = Mathf.SmoothStep ( ( 0 - m_plane_ix ) * 16.0f, m_start_local_pos_x, 2.0f * move_timer );
+			pos.x = Mathf.SmoothStep ( -m_plane_ix * 16.0f, start_local_pos_x, 2.0f * move_timer );
 			planes_root_trans.localPosition = pos;
 			
 			move_timer -= Time.deltaTime;
@@ -94,7 +94,7 @@ public class gui_plane_selection : MonoBehaviour
 		
 		// The final position is snapped exactly, because the loop can stop short of the target.
 		Vector3 end_pos = planes_root_trans.localPosition;
-		end_pos.x = ( 0 - m_plane_ix ) * 16.0f;
+		end_pos.x = -m_plane_ix * 16.0f;
 		planes_root_trans.localPosition = end_pos;
 		m_start_mouse_pos_x = Input.mousePosition.x;
 		

@@ -11,7 +11,7 @@ public class gui_victory_level : MonoBehaviour
 	public Texture					gui_victory_texture;
 	public Texture					full_version_texture;
 	
-	public static string			s_stast_type_name = "green";
+	public static string			s_stats_type_name = "green";
 	public Texture[]				enemy_textures;
 	public Texture[]				enemy_textures_siberia;
 	public Texture[]				enemy_textures_egypt;
@@ -44,11 +44,11 @@ public class gui_victory_level : MonoBehaviour
 		}
 
 		// Any name other than siberia, sea or egypt falls back to the default enemy_textures set.
-		if (s_stast_type_name == "siberia")
+		if (s_stats_type_name == "siberia")
 			m_enemy_textures = enemy_textures_siberia;
-		else if (s_stast_type_name == "sea")
+		else if (s_stats_type_name == "sea")
 			m_enemy_textures = enemy_textures_sea;
-		else if (s_stast_type_name == "egypt")
+		else if (s_stats_type_name == "egypt")
 			m_enemy_textures = enemy_textures_egypt;
 		else
 			m_enemy_textures = enemy_textures;

@@ -23,7 +23,7 @@ public class Scene
 		player_controller.s_plane_model_ix = player_controller.s_controlls_type = 0;
 		player_controller.s_controlls_zero_pos = 0;
 		gui_victory_level.s_show_full_version_info = gui_victory_finished_game_level.s_from_main_menu = false;
-		gui_victory_level.s_stast_type_name = "green";
+		gui_victory_level.s_stats_type_name = "green";
 		Probe.s_log.Clear();
 	}
 

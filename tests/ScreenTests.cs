@@ -70,7 +70,7 @@ public class ScreenTests : Scene
 		player_controller.s_player_coins = 35;
 		globals.s_stats_killed = new[] { 0, 3, 5 };
 		globals.s_stats_spawned = new[] { 0, 8, 5 };
-		gui_victory_level.s_stast_type_name = "sea";
+		gui_victory_level.s_stats_type_name = "sea";
 		PlayerPrefs.SetInt("checkpoint_level", 6);
 		Load(2, () => Add<gui_victory_level>("Victory", v =>
 		{
